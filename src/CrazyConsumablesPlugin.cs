@@ -10,6 +10,7 @@ using BepInEx.Bootstrap;
 using BepInEx.Configuration;
 using BepInEx.Logging;
 using HarmonyLib;
+using ItemManager;
 using JetBrains.Annotations;
 using ServerSync;
 using UnityEngine;
