@@ -318,21 +318,21 @@ namespace CrazyConsumables
 			WholeHog_CE.Trade.RequiredGlobalKey = "defeated_bonemass";
 			WholeHog_CE.Trade.Trader = ItemManager.Trader.None;
 			
-			// The in-game id is the prefab name "ForestKebab_CE", not the variable name. Any
-			// recipe or drop table that needs this dish must use the prefab name.
-			Item GreenDinner_CE = new("wildelixirs", "ForestKebab_CE");
-			GreenDinner_CE.Name.English("Forest Meat Kebabs");
-			GreenDinner_CE.Description.English("Delicious kebabs made from meats from the various forest animals.");
-			GreenDinner_CE.Crafting.Add(ItemManager.CraftingTable.Cauldron, 1);
-			GreenDinner_CE.RequiredItems.Add("CookedDeerMeat", 2);
-			GreenDinner_CE.RequiredItems.Add("CookedMeat", 2);
-			GreenDinner_CE.RequiredItems.Add("MushroomYellow", 4);
-			GreenDinner_CE.RequiredItems.Add("pepper", 2);
-			GreenDinner_CE.CraftAmount = 4;
-			GreenDinner_CE.Trade.Price = 0;
-			GreenDinner_CE.Trade.Stack = 0;
-			GreenDinner_CE.Trade.RequiredGlobalKey = "defeated_bonemass";
-			GreenDinner_CE.Trade.Trader = ItemManager.Trader.None;
+			// Any recipe or drop table that needs this dish must use its prefab name,
+			// "ForestKebab_CE".
+			Item ForestKebab_CE = new("wildelixirs", "ForestKebab_CE");
+			ForestKebab_CE.Name.English("Forest Meat Kebabs");
+			ForestKebab_CE.Description.English("Delicious kebabs made from meats from the various forest animals.");
+			ForestKebab_CE.Crafting.Add(ItemManager.CraftingTable.Cauldron, 1);
+			ForestKebab_CE.RequiredItems.Add("CookedDeerMeat", 2);
+			ForestKebab_CE.RequiredItems.Add("CookedMeat", 2);
+			ForestKebab_CE.RequiredItems.Add("MushroomYellow", 4);
+			ForestKebab_CE.RequiredItems.Add("pepper", 2);
+			ForestKebab_CE.CraftAmount = 4;
+			ForestKebab_CE.Trade.Price = 0;
+			ForestKebab_CE.Trade.Stack = 0;
+			ForestKebab_CE.Trade.RequiredGlobalKey = "defeated_bonemass";
+			ForestKebab_CE.Trade.Trader = ItemManager.Trader.None;
 			
 			Item SearedBearSteak_CE = new("wildelixirs", "SearedBearSteak_CE");
 			SearedBearSteak_CE.Name.English("Pan Seared Bear Steak");
