@@ -711,9 +711,9 @@ namespace CrazyConsumables
 			ItemManager.Conversion ConvertLobster = new(LobsterCooked_CE);
 			ConvertLobster.Input = "Lobster_CE";
 			ConvertLobster.Piece = ItemManager.ConversionPiece.Smelter;
-			ItemManager.Conversion ConvertLobster_Te = new(LobsterCooked_CE);
-			ConvertLobster_Te.Input = "Lobster_CE";
-			ConvertLobster_Te.Piece = ItemManager.ConversionPiece.BlastFurnace;
+			ItemManager.Conversion ConvertLobster_BlastFurnace = new(LobsterCooked_CE);
+			ConvertLobster_BlastFurnace.Input = "Lobster_CE";
+			ConvertLobster_BlastFurnace.Piece = ItemManager.ConversionPiece.BlastFurnace;
 			
 			Item TrollMeat_CE = new("wildelixirs", "TrollMeat_CE");
 			TrollMeat_CE.Name.English("Raw Troll Meat");
@@ -737,9 +737,9 @@ namespace CrazyConsumables
 			ItemManager.Conversion ConvertTroll = new(TrollMeatCooked_CE);
 			ConvertTroll.Input = "TrollMeat_CE";
 			ConvertTroll.Piece = ItemManager.ConversionPiece.Smelter;
-			ItemManager.Conversion ConvertTroll_Te = new(TrollMeatCooked_CE);
-			ConvertTroll_Te.Input = "TrollMeat_CE";
-			ConvertTroll_Te.Piece = ItemManager.ConversionPiece.BlastFurnace;
+			ItemManager.Conversion ConvertTroll_BlastFurnace = new(TrollMeatCooked_CE);
+			ConvertTroll_BlastFurnace.Input = "TrollMeat_CE";
+			ConvertTroll_BlastFurnace.Piece = ItemManager.ConversionPiece.BlastFurnace;
 			
 			// The loot items from here on have no recipe and no conversion. Drops are their only
 			// source.
