@@ -827,10 +827,9 @@ namespace CrazyConsumables
 			ItemManager.PrefabManager.RegisterPrefab(ItemManager.PrefabManager.RegisterAssetBundle("wildelixirs"), "vfx_WildPotion");
 			ItemManager.PrefabManager.RegisterPrefab(ItemManager.PrefabManager.RegisterAssetBundle("wildelixirs"), "vfx_FateElixir");
 			
-			Assembly assembly = Assembly.GetExecutingAssembly();
 			// Patching runs after every item, conversion and drop has been declared. It applies
 			// each Harmony patch class found in this assembly.
-			_harmony.PatchAll(assembly);
+			_harmony.PatchAll(Assembly.GetExecutingAssembly());
 			// The watcher starts last, so a file change cannot trigger a reload before the entries
 			// above are bound.
 			SetupWatcher();
